@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class AutumnPlayer : MonoBehaviour 
+{
+    private AudioSource au;
+    public AudioClip[] clips = new AudioClip[2];
+    private int i;
+	
+	// Use this for initialization
+	void Start () 
+    {
+        au = GetComponent<AudioSource>();
+        i = 0;
+        Play(i);
+	}
+	
+	// Update is called once per frame
+	void Update () 
+    {
+        if (!au.isPlaying)
+        {
+            // Advances to the next clip and wraps after the last; with two clips it plays 0, 1, 0,
+            // 1.
+            i = i < clips.Length - 1 ? i+1 : 0;
+            Play(i);
+        }
+	}
+
+    void Play(int n)
+    {
+        au.clip = clips[i];
+        au.Play();
+    }
+}

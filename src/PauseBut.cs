@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class PauseBut : MonoBehaviour
+{
+    void OnClick()
+    {
+        // Sends the pause button click event.
+        GameEventManager.SendPauseButClick();
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ResumeBut : MonoBehaviour
+{
+    /// <summary>
+    /// Sends the resume button click event.
+    /// </summary>
+    void OnClick()
+    {
+        GameEventManager.SendResumeButClick();
+    }
+}
