@@ -1,0 +1,7 @@
+public enum Cars
+{
+    Blue,
+    Green,
+    Red,
+    Yellow
+}

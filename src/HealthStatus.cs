@@ -1,0 +1,7 @@
+public enum HealthStatus
+{
+    VeryGood,
+    Good,
+    Mid,
+    Bad
+}

@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// A car's own clips.
+/// </summary>
+[Serializable]
+public class SoundClipProperties
+{
+    public AudioClip turn;
+}
