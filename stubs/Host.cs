@@ -187,6 +187,24 @@ namespace StandIn
             pendingLevel = -1;
         }
 
+        /// <summary>
+        /// The first object of that name, an active one before an inactive one.
+        /// </summary>
+        public static GameObject Find(string name)
+        {
+            return objects.Where(go => go.name == name).OrderBy(go => go.activeInHierarchy ? 0 : 1).FirstOrDefault();
+        }
+
+        public static Component[] Components(GameObject go)
+        {
+            return go.components.ToArray();
+        }
+
+        public static Transform[] Children(Transform t)
+        {
+            return t.children.ToArray();
+        }
+
         static List<MonoBehaviour> Scripts()
         {
             return objects.SelectMany(go => go.components).OfType<MonoBehaviour>().ToList();
