@@ -93,7 +93,7 @@ public static class Commands
 
     public static void Show(GameObject go)
     {
-        Console.WriteLine(go.name + ": active " + go.activeInHierarchy + ", position " + go.transform.position + ", scale " + go.transform.localScale);
+        Console.WriteLine(go.name + ": active " + go.activeInHierarchy + ", position " + go.transform.position + ", scale " + go.transform.localScale + ", angle " + go.transform.localEulerAngles.z);
         foreach (Component c in Host.Components(go))
         {
             if (c is Behaviour) Console.WriteLine("  " + c.GetType().Name + ": " + Values(c, true));

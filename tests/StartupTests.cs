@@ -1,0 +1,47 @@
+public class StartupTests : GameTest
+{
+    [Fact]
+    public void PaidVersionBuysTheCarsAndGoesToTheGame()
+    {
+        Host.Load("loader");
+        Assert.Equal(new[] { 1, 1, 1, 0 }, new[] { AppInfo.GetBuyCar(0), AppInfo.GetBuyCar(1), AppInfo.GetBuyCar(2), AppInfo.GetBuyCar(3) });
+        Assert.Equal(1, AppInfo.GetNoAds());
+        Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
+        Assert.Equal(0, Application.loadedLevel);
+        Host.Frame();
+        Assert.Equal(1, Application.loadedLevel);
+        Assert.True(Find("Loader") == null);
+    }
+
+    [Fact]
+    public void UnusedAssetsAreUnloadedAfterTheLoad()
+    {
+        Play();
+        Assert.DoesNotContain("unused assets", Lines());
+        Host.Run(0.1f);
+        Assert.Contains("Resources: unused assets unloaded", Lines());
+    }
+
+    [Fact]
+    public void SavedDataIsWipedByDeleteAllDataAndByTheCleaner()
+    {
+        Assert.Equal(0, AppInfo.GetFirstLaunchLoaded());
+        AppInfo.SetName("Ann");
+        AppInfo.SetBestScore(300);
+        AppInfo.SetCurrentCar(2);
+        AppInfo.SetBuyPICKUP();
+        AppInfo.SetFullPack();
+        AppInfo.SetRestorePurchases();
+        AppInfo.SetFirstLaunchLoaded();
+        Assert.Equal("Ann 300 2 1 1 1 1", string.Join(" ", AppInfo.GetName(), AppInfo.GetBestScore(), AppInfo.GetCurrentCar(), AppInfo.GetBuyPICKUP(), AppInfo.GetFullPack(), AppInfo.GetRestorePurchases(), AppInfo.GetFirstLaunchLoaded()));
+        AppInfo.DeleteAllData();
+        Assert.Equal(" 0 0 0 0 0 0", string.Join(" ", AppInfo.GetName(), AppInfo.GetBestScore(), AppInfo.GetCurrentCar(), AppInfo.GetBuyPICKUP(), AppInfo.GetFullPack(), AppInfo.GetRestorePurchases(), AppInfo.GetFirstLaunchLoaded()));
+
+        Play();
+        Assert.Equal(0.5f, PlayerPrefs.GetFloat("musicVolume"));
+        AppInfo.SetBestScore(300);
+        Run("load clean");
+        Assert.Equal(0, AppInfo.GetBestScore());
+        Assert.Equal(0f, PlayerPrefs.GetFloat("musicVolume"));
+    }
+}
