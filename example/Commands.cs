@@ -40,7 +40,7 @@ public static class Commands
                 Call(w[1], w.Length > 2 ? w[2] : null);
                 break;
             case "hit":
-                Transform car = UnityEngine.Object.FindObjectOfType(typeof(CarSelector)) is CarSelector selector ? selector.selectedCar : null;
+                Transform car = ((CarSelector)UnityEngine.Object.FindObjectOfType(typeof(CarSelector))).selectedCar;
                 Host.Touch(car.Find("Collider").GetComponent<Collider>(), Found(target, w[1]).GetComponent<Collider>());
                 break;
             case "slide":
