@@ -89,11 +89,6 @@ namespace UnityEngine
             return new Quaternion { z = (float)Math.Sin(half), w = (float)Math.Cos(half) };
         }
 
-        public static Quaternion Euler(Vector3 euler)
-        {
-            return Euler(euler.x, euler.y, euler.z);
-        }
-
         public Vector3 eulerAngles
         {
             get

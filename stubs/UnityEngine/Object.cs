@@ -43,11 +43,6 @@ namespace UnityEngine
             return base.GetHashCode();
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
         /// <summary>
         /// Clones the hierarchy of the original's GameObject with its components and their field
         /// values; references inside the hierarchy point at the clones.

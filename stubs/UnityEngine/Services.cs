@@ -14,7 +14,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         RightArrow = 275,
         LeftArrow = 276
     }
