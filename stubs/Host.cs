@@ -91,7 +91,8 @@ namespace StandIn
             phase++;
             Resume(w => w is WaitForFixedUpdate);
             phase++;
-            foreach (MonoBehaviour b in Scripts())
+            List<MonoBehaviour> scripts = Scripts();
+            foreach (MonoBehaviour b in scripts)
             {
                 if (b.live && !b.started)
                 {
@@ -99,12 +100,12 @@ namespace StandIn
                     Send(b, "Start", null);
                 }
             }
-            foreach (MonoBehaviour b in Scripts())
+            foreach (MonoBehaviour b in scripts)
             {
                 if (b.live && b.started) Send(b, "Update", null);
             }
             Resume(w => !(w is WaitForFixedUpdate) && !(w is WaitForEndOfFrame));
-            foreach (MonoBehaviour b in Scripts())
+            foreach (MonoBehaviour b in scripts)
             {
                 if (b.live && b.started) Send(b, "LateUpdate", null);
             }
