@@ -20,44 +20,45 @@ public static class Commands
         switch (w[0])
         {
             case "wait":
-                Host.Run(Number(w[1]));
+                Host.Run(Number(Word(w, 1)));
                 return;
             case "key":
+                if (Word(w, 1) != "left" && w[1] != "right") throw new ArgumentException("key takes left or right, not " + w[1]);
                 KeyCode key = w[1] == "left" ? KeyCode.LeftArrow : KeyCode.RightArrow;
                 Host.Press(key);
                 Host.Frame();
                 Host.Release(key);
                 break;
             case "press":
-                Found(target, w[1]).SendMessage("OnPress", true);
+                Found(target, Word(w, 1)).SendMessage("OnPress", true);
                 Host.Frame();
                 target.SendMessage("OnPress", false);
                 break;
             case "click":
-                Found(target, w[1]).SendMessage("OnClick");
+                Found(target, Word(w, 1)).SendMessage("OnClick");
                 break;
             case "call":
-                Call(w[1], w.Length > 2 ? w[2] : null);
+                Call(Word(w, 1), w);
                 break;
             case "hit":
                 Transform car = ((CarSelector)UnityEngine.Object.FindObjectOfType(typeof(CarSelector))).selectedCar;
-                Host.Touch(car.Find("Collider").GetComponent<Collider>(), Found(target, w[1]).GetComponent<Collider>());
+                Host.Touch(car.Find("Collider").GetComponent<Collider>(), Found(target, Word(w, 1)).GetComponent<Collider>());
                 break;
             case "slide":
-                Found(target, w[1]).GetComponent<UISlider>().value = Number(w[2]);
+                Found(target, Word(w, 1)).GetComponent<UISlider>().value = Number(Word(w, 2));
                 break;
             case "scroll":
-                UIPanel panel = Found(target, w[1]).GetComponent<UIPanel>();
-                panel.clipOffset = new Vector2(Number(w[2]), panel.clipOffset.y);
+                UIPanel panel = Found(target, Word(w, 1)).GetComponent<UIPanel>();
+                panel.clipOffset = new Vector2(Number(Word(w, 2)), panel.clipOffset.y);
                 break;
             case "net":
-                Host.network = w[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+                Host.network = Word(w, 1) == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
                 break;
             case "load":
-                Application.LoadLevel(w[1]);
+                Application.LoadLevel(Word(w, 1));
                 break;
             case "show":
-                Show(Found(target, w[1]));
+                Show(Found(target, Word(w, 1)));
                 return;
             default:
                 throw new ArgumentException("unknown command: " + w[0]);
@@ -70,6 +71,15 @@ public static class Commands
         return float.Parse(s, CultureInfo.InvariantCulture);
     }
 
+    /// <summary>
+    /// The command's word at index i, or a mistake that names what is missing.
+    /// </summary>
+    static string Word(string[] w, int i)
+    {
+        if (i >= w.Length) throw new ArgumentException(w[0] + " needs " + i + (i == 1 ? " word" : " words") + " after it");
+        return w[i];
+    }
+
     static GameObject Found(GameObject go, string name)
     {
         if (go == null) throw new ArgumentException("no object named " + name);
@@ -79,11 +89,12 @@ public static class Commands
     /// <summary>
     /// A GameEventManager Send method, as an NGUI button's On Click list calls it.
     /// </summary>
-    static void Call(string method, string arg)
+    static void Call(string method, string[] w)
     {
         MethodInfo m = typeof(GameEventManager).GetMethod(method, BindingFlags.Public | BindingFlags.Static);
         if (m == null) throw new ArgumentException("no method " + method);
         ParameterInfo[] p = m.GetParameters();
+        string arg = p.Length == 0 ? null : Word(w, 2);
         object[] args = p.Length == 0 ? null : new[]
         {
             p[0].ParameterType.IsEnum ? Enum.Parse(p[0].ParameterType, arg) : Convert.ChangeType(arg, p[0].ParameterType, CultureInfo.InvariantCulture)
@@ -100,7 +111,8 @@ public static class Commands
         }
         foreach (Transform child in Host.Children(go.transform))
         {
-            Console.WriteLine("  child " + child.name + ": active " + child.gameObject.activeInHierarchy + ", scale " + child.localScale);
+            Console.WriteLine("  child " + child.name + ": active " + child.gameObject.activeInHierarchy + ", position " + child.position + ", scale " + child.localScale
+                + string.Concat(Host.Components(child.gameObject).OfType<Behaviour>().Select(c => ", " + c.GetType().Name + " {" + Values(c, false) + "}")));
         }
     }
 

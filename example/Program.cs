@@ -15,7 +15,14 @@ public static class Program
         while ((line = Console.ReadLine()) != null)
         {
             Console.WriteLine("> " + line);
-            Commands.Run(line);
+            try
+            {
+                Commands.Run(line);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("error: " + e.GetBaseException().Message);
+            }
         }
     }
 }

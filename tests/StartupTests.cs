@@ -44,4 +44,17 @@ public class StartupTests : GameTest
         Assert.Equal(0, AppInfo.GetBestScore());
         Assert.Equal(0f, PlayerPrefs.GetFloat("musicVolume"));
     }
+
+    [Fact]
+    public void TheExampleSaysWhatIsWrongWithALineAndReadsOn()
+    {
+        System.Console.SetIn(new System.IO.StringReader("click NoSuchButton\ncall SendSeason Spring\nwait\nkey up\nwait 0.5\nshow Row10\n"));
+        Program.Main();
+        string lines = Lines();
+        Assert.Contains("error: no object named NoSuchButton", lines);
+        Assert.Contains("error: Requested value 'Spring' was not found.", lines);
+        Assert.Contains("error: wait needs 1 word after it", lines);
+        Assert.Contains("error: key takes left or right, not up", lines);
+        Assert.Contains("child Name: active True, position (0.00, -1079.00, 0.00), scale (1.00, 1.00, 1.00), UILabel {text Lena,", lines);
+    }
 }
