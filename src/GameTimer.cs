@@ -26,9 +26,10 @@ public class GameTimer : MonoBehaviour
 
     void Begin()
     {
-        // Each start press starts another timer coroutine and nothing stops the earlier one, so a
-        // second press leaves two timers sending levels.
-        StartCoroutine(IEGameTimer());
+        // A new start press stops the earlier timer, so the schedule starts again from the first
+        // second.
+        if (cor != null) StopCoroutine(cor);
+        cor = StartCoroutine(IEGameTimer());
     }
 
     IEnumerator IEGameTimer()

@@ -50,14 +50,14 @@ public class RoadTests : GameTest
         GameEventManager.gameDifficulty += add;
         try
         {
-            Run("call SendStartGameButClick");
+            Run("call SendStartGameButClick", "wait 4.5", "call SendStartGameButClick");
             Host.Run(101f);
         }
         finally
         {
             GameEventManager.gameDifficulty -= add;
         }
-        var expected = new List<int>();
+        var expected = new List<int> { 3, 3, 3, 3, 3 };
         for (int time = 1; time < 90; time++)
         {
             expected.Add(time < 20 ? 3 : new[] { 4, 3, 4, 3, 5, 4, 5 }[time / 10 - 2]);
