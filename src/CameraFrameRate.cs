@@ -13,7 +13,7 @@ public class CameraFrameRate : MonoBehaviour
 
     /// <summary>
     /// Each cycle lasts about 0.3 seconds: render to a new texture and copy its pixels, render to
-    /// screen, then blit the copy.
+    /// screen, then blit the copy and destroy both textures.
     /// </summary>
     public System.Collections.IEnumerator DelayedRendering()
     {
@@ -32,6 +32,8 @@ public class CameraFrameRate : MonoBehaviour
             yield return new WaitForSeconds(0.1f);
             // targetTexture was cleared above, so this blit writes to the screen.
             Graphics.Blit(tex, cam.targetTexture);
+            Destroy(tex);
+            Destroy(rtex);
             yield return new WaitForSeconds(0.1f);
         }
     }

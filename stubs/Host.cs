@@ -300,6 +300,7 @@ namespace StandIn
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
             }
+            else if (o != null) o.destroyed = true;
         }
 
         /// <summary>

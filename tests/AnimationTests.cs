@@ -87,10 +87,12 @@ public class AnimationTests : GameTest
         Camera main = Get<Camera>("MainCamera");
         Assert.NotNull(main.targetTexture);
         Assert.Same(main.targetTexture, RenderTexture.active);
+        RenderTexture first = main.targetTexture;
         Host.Run(0.1f);
         Assert.Null(main.targetTexture);
         Host.Run(0.2f);
         Assert.NotNull(main.targetTexture);
+        Assert.True(first == null);
 
         Camera view = Get<Camera>("ViewportCamera");
         Assert.Equal(new Rect(0.359375f, 0.25f, 0.28125f, 0.5f), view.rect);

@@ -33,7 +33,10 @@ namespace UnityEngine
 
     public static class Graphics
     {
-        public static void Blit(Texture source, RenderTexture dest) { }
+        public static void Blit(Texture source, RenderTexture dest)
+        {
+            RenderTexture.active = dest;
+        }
     }
 
     public sealed class Camera : Behaviour
