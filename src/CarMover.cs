@@ -145,8 +145,8 @@ public class CarMover : MonoBehaviour
             }
             else if (pause)
             {
-                // Pause sets speed to zero and nothing restores it here; the next unpaused tick
-                // grows from zero.
+                // Pause holds speed at zero; PauseOperator saved it at pause and restores it on
+                // resume.
                 roadMoving.speed = 0.0f;
             }
             else if (gameOver)
@@ -158,8 +158,8 @@ public class CarMover : MonoBehaviour
                 else
                 {
                     // After game over speed drops by 1 per tick; a speed of 2.5 goes 1.5, 0.5,
-                    // -0.5, then is clamped to zero.
-                    roadMoving.speed--;
+                    // then zero.
+                    roadMoving.speed = Mathf.Max(0.0f, roadMoving.speed - 1.0f);
                 }   
             }
             yield return new WaitForSeconds(0.1f);

@@ -27,6 +27,8 @@ public class CollisionSpriteAnimator : MonoBehaviour
     {
         if(!actionAfterCollision)
         {
+            // A reset while the frames still run stops them before they start again.
+            if (cor != null) StopCoroutine(cor);
             cor = StartCoroutine(AnimateBoost());
         }
     }

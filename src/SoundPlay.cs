@@ -131,7 +131,7 @@ public class SoundPlay : MonoBehaviour
         GameObject gameObject = new GameObject();
         AudioSource source = gameObject.AddComponent<AudioSource>();
         source.volume = (0.5f) * au.volume;
-        au.PlayOneShot(gasoline);
+        source.PlayOneShot(gasoline);
         GameObject.DestroyObject(gameObject, 2.0f);
     }
 

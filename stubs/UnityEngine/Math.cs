@@ -153,6 +153,8 @@ namespace UnityEngine
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp(t, 0f, 1f); }
+
+        public static float Max(float a, float b) { return Math.Max(a, b); }
     }
 
     public static class Random
