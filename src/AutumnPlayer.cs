@@ -28,7 +28,7 @@ public class AutumnPlayer : MonoBehaviour
 
     void Play(int n)
     {
-        au.clip = clips[i];
+        au.clip = clips[n];
         au.Play();
     }
 }

@@ -28,7 +28,7 @@ public class MenuPlayer : MonoBehaviour {
 
     void Play(int n)
     {
-        au.clip = clips[i];
+        au.clip = clips[n];
         au.Play();
     }
 }

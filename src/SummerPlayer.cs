@@ -26,7 +26,7 @@ public class SummerPlayer : MonoBehaviour
 
     void Play(int n)
     {
-        au.clip = clips[i];
+        au.clip = clips[n];
         au.Play();
     }
 }
