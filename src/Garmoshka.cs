@@ -93,7 +93,6 @@ public class Garmoshka : MonoBehaviour
 
         if (loaded)
         {
-            int j = 0;
             for (int i = 0; i < rowCount; i++)
             {
                 rows[i].gameObject.SetActive(true);
@@ -120,7 +119,6 @@ public class Garmoshka : MonoBehaviour
                         scoreLabels[i].text = Words.playersTable[i, 1];
                     }
                 }
-                j++;
             }
         }
     }
